@@ -22,7 +22,8 @@ namespace QlmControlSample.Tests
 
         public void Dispose()
         {
-            form.Dispose();
+            // Null when the form could not be made: its own error is the one to read.
+            form?.Dispose();
             if (Directory.Exists(appData))
                 Directory.Delete(appData, true);
         }
