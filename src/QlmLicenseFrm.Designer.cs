@@ -158,7 +158,7 @@ namespace QlmControlSample
             resources.ApplyResources(this.radPurchase, "radPurchase");
             this.radPurchase.Name = "radPurchase";
             this.radPurchase.UseVisualStyleBackColor = true;
-            this.radPurchase.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
+            this.radPurchase.CheckedChanged += new System.EventHandler(this.radPurchase_CheckedChanged);
             // 
             // groupBox1
             // 
@@ -183,7 +183,7 @@ namespace QlmControlSample
             this.Controls.Add(this.btnActivate);
             this.Controls.Add(this.lblResult);
             this.Name = "QlmLicenseFrm";
-            this.Load += new System.EventHandler(this.QlmWebBasicActivationControl_Load);
+            this.Load += new System.EventHandler(this.QlmLicenseFrm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.pictActivationKey)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictStatus)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictLogo)).EndInit();

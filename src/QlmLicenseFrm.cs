@@ -71,7 +71,7 @@ namespace QlmControlSample
         {
             Activate(sender, e);
         }
-        private void QlmWebBasicActivationControl_Load(object sender, EventArgs e)
+        private void QlmLicenseFrm_Load(object sender, EventArgs e)
         {
             // Keeps the designer from reading license keys or calling the library.
             if (this.DesignMode)
@@ -102,7 +102,7 @@ namespace QlmControlSample
                 Environment.Exit(3);
             }
         }
-        private void radioButton1_CheckedChanged(object sender, EventArgs e)
+        private void radPurchase_CheckedChanged(object sender, EventArgs e)
         {
             if (radPurchase.Checked)
                 btnActivate.Text = "Visit Store";
