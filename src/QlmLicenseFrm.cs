@@ -170,9 +170,6 @@ namespace QlmControlSample
                     // Switches back to key entry so the next click activates the purchased key.
                     radOnline.Checked = true;
                 } else if (radOnline.Checked) {
-                    string sFriendlyMachineId = lv.GetMachineID();
-                    string sPageUrl = String.Empty;
-
                     lblResult.Text = "Activating license...";
                     Application.DoEvents();
 
@@ -186,7 +183,6 @@ namespace QlmControlSample
                     if (lv.ActivateLicense(realKey, ref errorMessage)) {
                         updatePictStatus(true);
                         this.pictActivationKey.Image = this.imgList16.Images["certificate_ok.png"];
-                        bool isExpiring = lv.IsExpiring;
                         MessageBox.Show(activationSuccess + "\n" + errorMessage);
                         this.Close();
                     } else {
