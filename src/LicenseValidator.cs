@@ -106,9 +106,7 @@ namespace QLM
             {
                 return false;
             }
-            qlmLicense.StoreKeys(activationKey, computerKey);
-            this.activationKey = activationKey;
-            this.computerKey = computerKey;
+            // ValidateLicense stores the keys once they validate.
             return ValidateLicense(activationKey, computerKey, ref isExpiring, ref errorMessage);
         }
 
